@@ -115,7 +115,7 @@ public class Countdown : MonoBehaviour
 
     public void btnReset_OnClick()
     {
-        PlayerPrefs.SetString("nextScene", "Countup");
+        PlayerPrefs.SetString("mode", "Countdown");
         PlayerPrefs.Save();
         SceneManager.LoadScene("Pre-start");
     }

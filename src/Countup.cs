@@ -111,12 +111,12 @@ public class Countup : MonoBehaviour
     }
 
     /// <summary>
-    /// Reset goes back through the Pre-start scene, which reads "nextScene" to decide which timer
+    /// Reset goes back through the Pre-start scene, which reads "mode" to decide which timer
     /// to relaunch.
     /// </summary>
     public void btnReset_OnClick()
     {
-        PlayerPrefs.SetString("nextScene", "Countup");
+        PlayerPrefs.SetString("mode", "Countup");
         PlayerPrefs.Save();
         SceneManager.LoadScene("Pre-start");
     }

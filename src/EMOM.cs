@@ -106,7 +106,7 @@ public class EMOM : MonoBehaviour
     public void btnReset_OnClick()
     {
         // Reset goes back to round selection rather than straight to the countdown.
-        SceneManager.LoadScene("EMOMSet");
+        SceneManager.LoadScene("EMOMset");
     }
 
     // Go back to the main menu
