@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using SmartLocalization.Editor;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -33,8 +34,8 @@ public static class Player
 
     public static string sceneName;
     public static MonoBehaviour script;
-    // The open scene's scripts.
-    static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+    // The open scene's scripts: its own, then the labels added to it.
+    internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 
     static void Main()
     {
@@ -61,6 +62,8 @@ public static class Player
             Console.WriteLine($"scene '{name}' is not in the player's scene table");
             return;
         }
+        foreach (MonoBehaviour behaviour in behaviours)
+            Call(behaviour, "OnDestroy");
         behaviours.Clear();
         Console.WriteLine("scene " + name);
         sceneName = name;
@@ -118,6 +121,9 @@ public static class Player
                 break;
             case "show":
                 Show();
+                break;
+            case "label":
+                Add(new LocalizedText { name = "label", localizedKey = name });
                 break;
             default:
                 Console.WriteLine("unknown command: " + line);
@@ -178,5 +184,7 @@ public static class Player
             if (state != null)
                 Console.WriteLine($"{field.Name}: {state}");
         }
+        foreach (LocalizedText label in behaviours.OfType<LocalizedText>())
+            Console.WriteLine($"label {label.localizedKey}: {label.GetComponent<Text>().text}");
     }
 }
