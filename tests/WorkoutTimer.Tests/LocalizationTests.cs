@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using SmartLocalization;
 using SmartLocalization.Editor;
@@ -20,5 +21,13 @@ public class LocalizationTests : PlayerTest
         Player.Load("MainMenu");
         LanguageManager.Instance.ChangeLanguage("fr");
         Assert.Equal("Stopwatch", label.text);
+    }
+
+    [Fact]
+    public void ScreensShowTheFrenchTextsWhenTheSystemIsFrench()
+    {
+        CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
+        Assert.Equal("Chronomètre", Open<MainMenu>("MainMenu").btnStopwatch.text);
+        Assert.Equal("Heures", Open<TimeSet>("Timeset").hours.text);
     }
 }

@@ -3,11 +3,24 @@ using Xunit;
 
 public class MainMenuTests : PlayerTest
 {
-    [Fact]
-    public void StopwatchButtonStoresItsModeAndOpensPrestart()
+    [Theory]
+    [InlineData("btnStopwatch", "Stopwatch", "Pre-start")]
+    [InlineData("btnTabata", "Tabata", "Pre-start")]
+    [InlineData("btnCountUpTimer", "Countup", "Timeset")]
+    [InlineData("btnCountDownTimer", "Countdown", "Timeset")]
+    [InlineData("btnEMOM", "EMOM", "EMOMset")]
+    [InlineData("btnCustomList", "", "CustomIntervalList")]
+    public void EachButtonStoresItsModeAndOpensItsNextScreen(string button, string mode, string scene)
     {
-        Do("click btnStopwatch");
-        Assert.Equal("Stopwatch", PlayerPrefs.GetString("mode"));
-        Assert.Equal("Pre-start", Player.sceneName);
+        Do("click " + button);
+        Assert.Equal(mode, PlayerPrefs.GetString("mode"));
+        Assert.Equal(scene, Player.sceneName);
+    }
+
+    [Fact]
+    public void EscapeQuits()
+    {
+        Do("key Escape");
+        Assert.True(Application.quitting);
     }
 }

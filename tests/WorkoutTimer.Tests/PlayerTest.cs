@@ -13,14 +13,12 @@ using Xunit;
 /// </summary>
 public abstract class PlayerTest
 {
-    protected readonly StringWriter output = new StringWriter();
-
     protected PlayerTest()
     {
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH",
             Path.Combine(Path.GetTempPath(), "workout-timer-tests", Guid.NewGuid().ToString()));
         CultureInfo.CurrentUICulture = new CultureInfo("en-US");
-        Console.SetOut(output);
+        Console.SetOut(TextWriter.Null);
         SceneManager.pending = null;
         Input.pressed = null;
         Application.quitting = false;
@@ -38,5 +36,17 @@ public abstract class PlayerTest
     {
         foreach (string command in commands)
             Player.Command(command);
+    }
+
+    protected static CustomInterval Routine(string name, int rounds, bool repeat, int interval1, int interval2 = 0, int interval3 = 0, int interval4 = 0)
+    {
+        return new CustomInterval { Name = name, Rounds = rounds, RepeatAtTheEnd = repeat, Interval1 = interval1, Interval2 = interval2, Interval3 = interval3, Interval4 = interval4 };
+    }
+
+    protected static void SaveRoutines(params CustomInterval[] routines)
+    {
+        var collection = new CustomIntervalCollection();
+        collection.AddRange(routines);
+        collection.Save();
     }
 }
