@@ -23,6 +23,7 @@ public class ConfirmDelete : MonoBehaviour
         if (!PlayerPrefs.HasKey("intervalToDelete"))
         {
             SceneManager.LoadScene("CustomIntervalList");
+            return;
         }
 
         customIntervalCollection = CustomIntervalCollection.Load();

@@ -51,6 +51,7 @@ public class CustomEdit : MonoBehaviour
         else
         {
             SceneManager.LoadScene("CustomIntervalList");
+            return;
         }
 
         CustomInterval interval = customIntervalCollection[intervalToEdit];

@@ -165,6 +165,11 @@ public class CustomIntervalList : MonoBehaviour
 
     public void btnStart_OnClick()
     {
+        // With no routines there is nothing to start.
+        if (ddList.options.Count == 0)
+        {
+            return;
+        }
         CustomInterval interval = customIntervalCollection[ddList.value];
         // The chosen routine reaches the timer scene as JSON in PlayerPrefs. JsonUtility writes
         // the public fields (name, rounds, interval1…).

@@ -58,6 +58,10 @@ public class CustomIntervalTimer : MonoBehaviour
         maxRounds = (interval.Rounds > 0 ? interval.Rounds : 1);
         rounds = 1;
         currentInterval = 1;
+        while(CurrentIntervalDuration == 0 && currentInterval <= 4)
+        {
+            currentInterval++;
+        }
     }
 
     /// <summary>
@@ -111,11 +115,15 @@ public class CustomIntervalTimer : MonoBehaviour
                 {
                     currentInterval++;
                 }
-                // Past interval 4, the next round begins at interval 1.
+                // Past interval 4, the next round begins at its first non-empty interval.
                 if(currentInterval > 4)
                 {
                     rounds++;
                     currentInterval = 1;
+                    while(CurrentIntervalDuration == 0 && currentInterval <= 4)
+                    {
+                        currentInterval++;
+                    }
                 }
 
                 // Each interval is timed from zero, so both the clock and the banked paused time
@@ -132,6 +140,7 @@ public class CustomIntervalTimer : MonoBehaviour
                     if(interval.repeatAtTheEnd == true)
                     {
                         rounds = 1;
+                        txtRounds.text = rounds.ToString().PadLeft(2, '0');
                     }
                     else
                     {

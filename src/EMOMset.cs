@@ -40,10 +40,10 @@ public class EMOMset : MonoBehaviour {
     // Save the rounds and go to the pre-start scene
     public void btnStart_OnClick()
     {
-        // An empty field gives 999 rounds, the same value as the infinity button. Zero stores
-        // nothing and stays on this screen.
+        // An empty field gives 999 rounds, the same value as the infinity button. Zero or less
+        // stores nothing and stays on this screen.
         int rounds = (inpRounds.text.Length <= 0 ? 999 : Convert.ToInt32(inpRounds.text));
-        if (rounds != 0)
+        if (rounds > 0)
         {
             // EMOM reads this key. The main menu already set "mode" to "EMOM", so Pre-start opens
             // that scene.

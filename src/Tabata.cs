@@ -93,9 +93,9 @@ public class Tabata : MonoBehaviour
             this.switchMenu(false);
             this.startTimer = true;
             img_btnStart.sprite = image_pause;
-            // Resume: the phase ends at now plus the time left at the pause, plus one more second.
+            // Resume: the phase ends at now plus the time left at the pause, which already holds
+            // the extra second given at the phase's start.
             this.Time_end = DateTime.Now + startDuration;
-            this.Time_end = this.Time_end.Add(TimeSpan.FromSeconds(1));
         }
         else
         {

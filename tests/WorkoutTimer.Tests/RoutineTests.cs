@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -25,12 +26,18 @@ public class RoutineTests : PlayerTest
     }
 
     [Fact]
-    public void ListWithoutRoutinesGreysEdit()
+    public void ListWithoutRoutinesGreysEditAndStartsNothing()
     {
         var list = Open<CustomIntervalList>("CustomIntervalList");
         Assert.Empty(list.ddList.options);
         Assert.False(list.btnEdit.interactable);
         Assert.Equal(Color.gray, list.img_btnEdit.color);
+
+        var output = new StringWriter();
+        Console.SetOut(output);
+        Do("click btnStart");
+        Assert.Equal("", output.ToString());
+        Assert.Equal("CustomIntervalList", Player.sceneName);
     }
 
     [Fact]
