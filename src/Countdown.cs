@@ -34,7 +34,7 @@ public class Countdown : MonoBehaviour
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // calcul de l'heure de fin
-        Time_end = DateTime.Now.Add(TimeSpan.FromSeconds((double)PlayerPrefs.GetInt("Timecap") + 1));
+        Time_end = DateTime.Now.Add(TimeSpan.FromSeconds(PlayerPrefs.GetInt("Timecap") + 1));
 
         // The end time above adds one extra second so the display opens on the full cap rather
         // than a second below it, e.g. a cap of 60 first shows 01:00.

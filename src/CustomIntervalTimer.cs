@@ -42,8 +42,7 @@ public class CustomIntervalTimer : MonoBehaviour
         // disable sleep timeout
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-        string jsonCustomInterval = PlayerPrefs.GetString("customInterval");
-        interval = JsonUtility.FromJson<CustomInterval>(jsonCustomInterval);
+        interval = JsonUtility.FromJson<CustomInterval>(PlayerPrefs.GetString("customInterval"));
 
         audiosource.PlayOneShot(bip_long);
         Time_start = System.DateTime.Now;

@@ -56,8 +56,7 @@ public class EMOMset : MonoBehaviour {
     // Inifinite EMOM
     public void btnInfinity_OnClick()
     {
-        int rounds = 999;
-        PlayerPrefs.SetInt("Rounds", rounds);
+        PlayerPrefs.SetInt("Rounds", 999);
         PlayerPrefs.Save();
         SceneManager.LoadScene("Pre-start");
     }
