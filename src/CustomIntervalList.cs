@@ -53,7 +53,7 @@ public class CustomIntervalList : MonoBehaviour
         {
             customIntervalCollection = CustomIntervalCollection.Load();
         }
-        RefreshDropdownFromListeTS();
+        RefreshDropdownFromCollection();
 
         // With no routines Edit is greyed out, since editing needs a valid index.
         if (ddList.options.Count > 0)
@@ -80,7 +80,7 @@ public class CustomIntervalList : MonoBehaviour
     }
 
 
-    private void RefreshDropdownFromListeTS()
+    private void RefreshDropdownFromCollection()
     {
         ddList.ClearOptions();
         List<string> options = new List<string>();

@@ -77,15 +77,15 @@ public class CustomNew : MonoBehaviour {
         c.Interval2 = (60 * m2 + s2);
         c.Interval3 = (60 * m3 + s3);
         c.Interval4 = (60 * m4 + s4);
-        CustomIntervalCollection ccollection = new CustomIntervalCollection();
+        CustomIntervalCollection customIntervalCollection = new CustomIntervalCollection();
         // Loads the existing list only when the file is there; otherwise the new entry goes into
         // an empty collection before saving.
         if(File.Exists(Path.Combine(Application.persistentDataPath, "customIntervalList.xml")))
         {
-            ccollection = CustomIntervalCollection.Load();
+            customIntervalCollection = CustomIntervalCollection.Load();
         }
-        ccollection.Add(c);
-        ccollection.Save();
+        customIntervalCollection.Add(c);
+        customIntervalCollection.Save();
         SceneManager.LoadScene("CustomIntervalList");
     }
 
