@@ -1,5 +1,5 @@
 // Stands in for the Unity engine (UnityEngine): only the members the app's scripts call, run by the
-// console player in stubs/Player.cs.
+// console player in stubs/UnityEngine/Player.cs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
